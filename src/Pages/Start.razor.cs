@@ -1,8 +1,6 @@
 using backend.help.callanex.nl.Shared.Dto.SupportTicket;
 using help.callanex.nl.Localization;
-using help.callanex.nl.Pages.SubPages;
 using help.callanex.nl.Services;
-using help.callanex.nl.Services.SelectBedrijf;
 using help.callanex.nl.Shared;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -36,6 +34,14 @@ public class Start : ComponentBase
         builder.AddAttribute(1, "ChildContent", (RenderFragment)(title => title.AddContent(2, "Info hub")));
         builder.CloseComponent();
 
+        if (appState.Exemplaar is null)
+        {
+            builder.OpenComponent<MessageBox>(18);
+            builder.AddAttribute(19, "Message", appState.Error);
+            builder.CloseComponent();
+            return;
+        }
+
         builder.OpenElement(3, "div");
         builder.AddAttribute(4, "class", "px-4");
 
@@ -64,6 +70,8 @@ public class Start : ComponentBase
 
         builder.CloseElement();
     }
+
+    protected override Task OnParametersSetAsync() => appState.Open(Id);
 
     private async Task routeClicked()
     {

@@ -33,7 +33,7 @@ namespace help.callanex.nl.Pages
             UrlTileLayer = "https://{s}.tile.openstreetmap.org/{z}/{x}/{y}.png",
             SubOptions = new MapSubOptions
             {
-                Attribution = "&copy; <a lhref='http://www.openstreetmap.org/copyright'>OpenStreetMap</a>",
+                Attribution = "&copy; <a href='http://www.openstreetmap.org/copyright'>OpenStreetMap</a>",
                 TileSize = 512,
                 ZoomOffset = -1,
                 MaxZoom = 19,

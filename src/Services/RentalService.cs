@@ -1,18 +1,13 @@
 namespace help.callanex.nl.Services
 {
-    using help.callanex.nl.Client;
-    using help.callanex.nl.Components.Forms;
-    using backend.help.callanex.nl.Shared.Dto.Rentals;
     using Microsoft.AspNetCore.Components.Forms;
     using System.Text.Json;
-    using backend.help.callanex.nl.Shared.Model;
     using System.Net.Http.Json;
     using FisSst.BlazorMaps;
     using help.callanex.nl.Shared;
     using Darnton.Blazor.DeviceInterop.Geolocation;
     using Microsoft.AspNetCore.Components;
     using System.Security.AccessControl;
-    using Blazored.LocalStorage;
     using System;
     using Microsoft.Extensions.Configuration;
 

@@ -1,5 +1,4 @@
 using System;
-using help.callanex.nl.Client;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Configuration;

@@ -7,5 +7,5 @@ namespace help.callanex.nl.Services.Route;
 /// </summary>
 public interface IAllRoutes
 { 
-    Task<IEnumerable<Shared.Dto.Routes.Route>> GetAllRoutes(string language, int bedrijfId);
+    Task<IEnumerable<backend.help.callanex.nl.Shared.Dto.Routes.Route>> GetAllRoutes(string language, int bedrijfId);
 }

@@ -9,5 +9,5 @@ public interface IRouteService
     /// Both values are path segments, so language must not contain a slash.
     /// </summary>
     [Get("/api/route/byBedrijf/{bedrijfId}/{language}")]
-    Task<IEnumerable<Shared.Dto.Routes.Route>> GetRouteAsync(int bedrijfId, string language);
+    Task<IEnumerable<backend.help.callanex.nl.Shared.Dto.Routes.Route>> GetRouteAsync(int bedrijfId, string language);
 }
