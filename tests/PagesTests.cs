@@ -1,0 +1,70 @@
+using Bunit;
+using FisSst.BlazorMaps;
+using help.callanex.nl.Pages;
+using help.callanex.nl.Services.Content;
+using help.callanex.nl.Shared;
+using help.callanex.nl.Shared.Wrappers;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace help.callanex.nl.Tests;
+
+public class PagesTests(Backend backend) : AppTest(backend)
+{
+    [Fact]
+    public void TestPagePlusPutsAMarkerAtTheDeviceAndAtTheFixedPoint()
+    {
+        GrantPosition(SampleLat, SampleLng);
+        var page = Render<Testt>();
+
+        page.Find("button").Click();
+
+        page.WaitForAssertion(() => Assert.Equal(
+            [new LatLng(SampleLat, SampleLng), new LatLng(52.7221014371751, 6.073431116778288)],
+            JSInterop.Invocations["L.marker"].Select(invocation => invocation.Arguments[0])));
+    }
+
+    [Fact]
+    public void RoutesComeNearestFirstAndTheClickedOneGoesToTheMap()
+    {
+        GrantPosition(SampleLat, SampleLng);
+        _ = Services.GetRequiredService<LocationTracker>().Start();
+        var app = Open("route");
+
+        app.WaitForAssertion(() => Assert.Equal(["Rondje dorp", "Naar het meer", "Lange tocht"],
+            app.FindAll(".routetable > .row").Skip(1).Select(row => row.Children[0].TextContent)));
+        app.FindAll(".routetable > .row")[2].Click();
+
+        Assert.Equal(3, app.FindComponent<KaartTrack>().Instance.Route.id);
+    }
+
+    [Fact]
+    public void LostPageShowsTheCompanyOnTheMap()
+    {
+        var app = Open("lost");
+
+        app.WaitForAssertion(() => Assert.Equal("de-haven", app.FindComponent<Kaart>().Instance.Bedrijf.Permalink));
+        Assert.Contains("Botenverhuur De Haven", app.Find(".legend").TextContent);
+    }
+
+    [Fact]
+    public void BreakdownShowsTheBoatsVideoWhereTheItemHasNone()
+    {
+        var app = Open("broke");
+
+        app.WaitForAssertion(() => Assert.Equal("https://www.youtube.com/embed/tender720NL", app.Find("iframe").GetAttribute("src")));
+        Assert.Equal("Sloep 12: de accuschakelaar zit onder de achterbank.", app.Find("p").TextContent);
+    }
+
+    [Fact]
+    public async Task HelpFallsBackFromItemToBoatToDefaultAndFromEmptyToEnglish()
+    {
+        var help = Services.GetRequiredService<IHelpVideoService>();
+
+        // The item's own video; its empty extra info comes from its English node, not its boat.
+        Assert.Equal(new HelpVideo("boot7eigen", "Boat 7: the key hangs by the wheel."), await help.GetHelpVideo("7-de-haven", "fluisterboot", "nl"));
+        Assert.Equal(new HelpVideo("tender720NL", "Tender: check the fuel first."), await help.GetHelpVideo("99-de-haven", "tender-720", "nl"));
+        Assert.Equal(new HelpVideo("hulpAlgNL1", "Bel de verhuurder."), await help.GetHelpVideo("99-de-haven", "onbekend", "nl"));
+        await Assert.ThrowsAnyAsync<Exception>(() => help.GetHelpVideo("7-de-haven", "fluisterboot", "fr"));
+    }
+}
