@@ -55,11 +55,11 @@ public abstract class AppTest : BunitContext, IClassFixture<Backend>
         JSInterop.Setup<GeolocationResult>("deviceGeolocation.getCurrentPosition").SetResult(new(new(new(lat, lng)), null));
 
     /// <summary>
-    /// Renders the app at the address of the item with this number.
+    /// Renders the app at this page of the first sample item, whose number is 2000.
     /// </summary>
-    protected IRenderedComponent<App> Open(string page, int number = 2000)
+    protected IRenderedComponent<App> Open(string page)
     {
-        Services.GetRequiredService<NavigationManager>().NavigateTo($"/{page}/{Services.GetRequiredService<IHashids>().Encode(number)}");
+        Services.GetRequiredService<NavigationManager>().NavigateTo($"/{page}/{Services.GetRequiredService<IHashids>().Encode(2000)}");
         return Render<App>();
     }
 }
