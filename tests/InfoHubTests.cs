@@ -81,5 +81,10 @@ public class InfoHubTests(Backend backend) : AppTest(backend)
         Assert.Equal(["prioriteit broke", "exemplaar 12-de-haven", "geopend"], actions);
         var latitudes = desk.FindAll("table")[1].QuerySelectorAll("tr").Skip(1).Select(r => r.Children[1].TextContent).ToList();
         Assert.Equal(["52.2", "52.1"], latitudes);
+
+        // The same page shows another ticket when its address changes.
+        var other = await tickets.CreateTicketAsync();
+        desk.Render(parameters => parameters.Add(p => p.Id, other));
+        desk.WaitForAssertion(() => Assert.Equal("Low", desk.Find("dt").TextContent));
     }
 }

@@ -27,7 +27,7 @@ namespace help.callanex.nl.Pages
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             // Nothing renders until the ticket arrives from the service, so the first render
-            // before OnInitializedAsync completes produces an empty page.
+            // before OnParametersSetAsync completes produces an empty page.
             if (this.ticket is null)
             {
                 return;
@@ -92,10 +92,10 @@ namespace help.callanex.nl.Pages
             builder.CloseElement();
         }
 
-        protected override async Task OnInitializedAsync()
+        protected override async Task OnParametersSetAsync()
         {
-            // The ticket is loaded once per component instance; a later change of Id on the same
-            // instance does not reload it.
+            // The ticket is loaded for every Id the page is given, also when the same instance
+            // moves from one ticket's address to another.
             this.ticket = await this.ticketService.GetTicketDetailsAsync(new GetSupportTicketRequest(this.Id));
         }
     }
