@@ -1,4 +1,5 @@
 using Bunit;
+using Darnton.Blazor.DeviceInterop.Geolocation;
 using FisSst.BlazorMaps;
 using help.callanex.nl.Pages;
 using help.callanex.nl.Services.Content;
@@ -22,6 +23,12 @@ public class PagesTests(Backend backend) : AppTest(backend)
         page.WaitForAssertion(() => Assert.Equal(
             [new LatLng(SampleLat, SampleLng), new LatLng(52.7221014371751, 6.073431116778288)],
             JSInterop.Invocations["L.marker"].Select(invocation => invocation.Arguments[0])));
+
+        // Without a position the page still opens, and "+" places the fixed marker alone.
+        JSInterop.Setup<GeolocationResult>("deviceGeolocation.getCurrentPosition").SetResult(new(null, "denied"));
+        Render<Testt>().Find("button").Click();
+        page.WaitForAssertion(() => Assert.Equal(new LatLng(52.7221014371751, 6.073431116778288), JSInterop.Invocations["L.marker"][2].Arguments[0]));
+        Assert.Equal(3, JSInterop.Invocations["L.marker"].Count);
     }
 
     [Fact]

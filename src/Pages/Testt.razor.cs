@@ -22,7 +22,7 @@ namespace help.callanex.nl.Pages
 
         
         Marker                             marker1 = default!;
-        GeolocationCoordinates             location;
+        GeolocationCoordinates?            location;
         public string LastUpdated { get; set; }    = "not updated";
         private Map                        mapRef           = default!;
         private MapOptions mapOptions = new MapOptions
@@ -73,17 +73,18 @@ namespace help.callanex.nl.Pages
         }
 
         /// <summary>
-        /// Position is read once at start; the marker does not follow later movement.
+        /// Position is read once at start; the marker does not follow later movement. A refused or
+        /// failed look-up leaves no position.
         /// </summary>
         protected override async Task OnInitializedAsync ()
         {
             var fulllocation = await  geolocationService.GetCurrentPosition ();
-            location = fulllocation.Position.Coords;
+            location = fulllocation.Position?.Coords;
         }
 
         /// <summary>
-        /// Each click adds two more markers; earlier ones stay on the map and marker1 keeps only
-        /// the latest.
+        /// Each click adds two more markers, or only the fixed one without a position; earlier ones
+        /// stay on the map and marker1 keeps only the latest.
         /// </summary>
         protected async Task addMarker()
         {
@@ -95,9 +96,12 @@ namespace help.callanex.nl.Pages
             markerOpt.Draggable = false;
             markerOpt.IconRef   = await IconFactory.Create(iOptions);
 
-            // Requires the start-up position lookup to have completed, since location is only set
+            // Only where the start-up position lookup found a position, since location is only set
             // there.
-            marker1 = await MarkerFactory.CreateAndAddToMap(new LatLng(location.Latitude, location.Longitude), mapRef);
+            if (location is not null)
+            {
+                marker1 = await MarkerFactory.CreateAndAddToMap(new LatLng(location.Latitude, location.Longitude), mapRef);
+            }
             
             await MarkerFactory.CreateAndAddToMap(new LatLng(52.7221014371751, 6.073431116778288), mapRef);
         }
