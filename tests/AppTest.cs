@@ -1,7 +1,9 @@
+using System.Reflection;
 using Bunit;
 using Darnton.Blazor.DeviceInterop.Geolocation;
 using HashidsNet;
 using help.callanex.nl;
+using help.callanex.nl.Shared.Wrappers;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
@@ -55,11 +57,23 @@ public abstract class AppTest : BunitContext, IClassFixture<Backend>
         JSInterop.Setup<GeolocationResult>("deviceGeolocation.getCurrentPosition").SetResult(new(new(new(lat, lng)), null));
 
     /// <summary>
+    /// How many handlers follow the device's position.
+    /// </summary>
+    protected int Followers() => (typeof(LocationTracker).GetField(nameof(LocationTracker.OnLocationUpdated), BindingFlags.Instance | BindingFlags.NonPublic)!
+        .GetValue(Services.GetRequiredService<LocationTracker>()) as Delegate)?.GetInvocationList().Length ?? 0;
+
+    /// <summary>
     /// Renders the app at this page of the first sample item, whose number is 2000.
     /// </summary>
     protected IRenderedComponent<App> Open(string page)
     {
-        Services.GetRequiredService<NavigationManager>().NavigateTo($"/{page}/{Services.GetRequiredService<IHashids>().Encode(2000)}");
+        NavigateTo(page);
         return Render<App>();
     }
+
+    /// <summary>
+    /// Goes to this page of the first sample item.
+    /// </summary>
+    protected void NavigateTo(string page) =>
+        Services.GetRequiredService<NavigationManager>().NavigateTo($"/{page}/{Services.GetRequiredService<IHashids>().Encode(2000)}");
 }

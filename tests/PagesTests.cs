@@ -43,15 +43,40 @@ public class PagesTests(Backend backend) : AppTest(backend)
         app.FindAll(".routetable > .row")[2].Click();
 
         Assert.Equal(3, app.FindComponent<KaartTrack>().Instance.Route.id);
+
+        // Leaving the page lets go of the position and stops drawing.
+        NavigateTo("exemplaar");
+        app.WaitForAssertion(() => Assert.Equal(0, Followers()));
+        var drawn = JSInterop.Invocations["getLatLng"].Count;
+        Thread.Sleep(1500);
+        Assert.Equal(drawn, JSInterop.Invocations["getLatLng"].Count);
     }
 
     [Fact]
     public void LostPageShowsTheCompanyOnTheMap()
     {
+        GrantPosition(SampleLat, SampleLng);
+        _ = Services.GetRequiredService<LocationTracker>().Start();
         var app = Open("lost");
 
         app.WaitForAssertion(() => Assert.Equal("de-haven", app.FindComponent<Kaart>().Instance.Bedrijf.Permalink));
         Assert.Contains("Botenverhuur De Haven", app.Find(".legend").TextContent);
+
+        // A move redraws the walked path in place of the line before.
+        app.WaitForAssertion(() => Assert.Equal(1, Followers()));
+        GrantPosition(SampleLat + 0.01, SampleLng);
+        _ = Services.GetRequiredService<LocationTracker>().Start();
+        app.WaitForAssertion(() => Assert.Equal(2, JSInterop.Invocations["L.polyline"].Count));
+        Assert.Single(JSInterop.Invocations["removeFrom"]);
+
+        // Leaving the page, also before the map is drawn, lets go of the position.
+        NavigateTo("exemplaar");
+        app.WaitForAssertion(() => Assert.Equal(0, Followers()));
+        NavigateTo("lost");
+        app.WaitForAssertion(() => app.FindComponent<Kaart>());
+        NavigateTo("exemplaar");
+        Thread.Sleep(2500);
+        Assert.Equal(0, Followers());
     }
 
     [Fact]

@@ -30,6 +30,7 @@ public class SelectRouteComponent : ComponentBase, IDisposable
     private                IEnumerable<ViewModel>                       routes         = Enumerable.Empty<ViewModel>();
     private                IEnumerable<backend.help.callanex.nl.Shared.Dto.Routes.Route> originalRoutes = Enumerable.Empty<Route>();
     private                string                                       errorMessage   = string.Empty;
+    private                EventHandler<LatLng>?                        locationUpdated;
 
     /// <summary>
     /// Sequence numbers are fixed per call site so the diff can match frames; rows in the loop
@@ -131,7 +132,7 @@ public class SelectRouteComponent : ComponentBase, IDisposable
             await bindViewmodel();
             // The handler is attached only after the first load succeeds; if loading throws, the
             // page never follows location updates.
-            locationTracker.OnLocationUpdated += async (_, e) =>
+            locationUpdated = async (_, e) =>
             {
                 // Location events may arrive off the render context, so state is changed and
                 // rerendered through InvokeAsync.
@@ -142,6 +143,7 @@ public class SelectRouteComponent : ComponentBase, IDisposable
                     StateHasChanged();
                 });
             };
+            locationTracker.OnLocationUpdated += locationUpdated;
         }
         catch (Exception ex)
         {
@@ -173,6 +175,7 @@ public class SelectRouteComponent : ComponentBase, IDisposable
 
     public void Dispose()
     {
+        locationTracker!.OnLocationUpdated -= locationUpdated;
         locationTracker = null;
     }
 

@@ -14,7 +14,7 @@ using Microsoft.Extensions.Logging;
 using help.callanex.nl.Localization;
 
 namespace help.callanex.nl.Shared;
-public class Kaart : ComponentBase
+public class Kaart : ComponentBase, IDisposable
 {
     [Inject] private IMarkerFactory MarkerFactory { get; init; } = default!;
     [Inject] private IIconFactory IconFactory { get; init; } = default!;
@@ -32,6 +32,9 @@ public class Kaart : ComponentBase
     private Marker youMarker = default!;
     
     private Marker markerBedrijf = default!;
+
+    private readonly CancellationTokenSource disposed = new();
+    private EventHandler<LatLng>? locationUpdated;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -81,9 +84,10 @@ public class Kaart : ComponentBase
         
         // The timer is disposed inside its first pass, so the next WaitForNextTickAsync returns
         // false and the loop body runs once, about two seconds after start. By then the first
-        // render has captured mapRef, which both marker calls need.
-        var timer = new PeriodicTimer(TimeSpan.FromSeconds(2));
-        while (await timer.WaitForNextTickAsync())
+        // render has captured mapRef, which both marker calls need. A map that is disposed
+        // before that cancels the wait and never subscribes.
+        using var timer = new PeriodicTimer(TimeSpan.FromSeconds(2));
+        while (await timer.WaitForNextTickAsync(disposed.Token))
         {
             await addMarkerBedrijf();
             
@@ -96,7 +100,7 @@ public class Kaart : ComponentBase
         
         // This subscribes only after that single tick. Positions reported in the first two seconds
         // reach the map only through the Location check above.
-        locationTracker.OnLocationUpdated += async (sender, e) =>
+        locationUpdated = async (sender, e) =>
         {
             // The tracker may raise this event outside the renderer's context, so the marker
             // update is marshalled back onto it.
@@ -106,6 +110,13 @@ public class Kaart : ComponentBase
                 await addYourMarker(e);
             });
         };
+        locationTracker.OnLocationUpdated += locationUpdated;
+    }
+
+    public void Dispose()
+    {
+        disposed.Cancel();
+        locationTracker.OnLocationUpdated -= locationUpdated;
     }
     
     /// <summary>
@@ -183,7 +194,12 @@ public class Kaart : ComponentBase
         // The trail keeps every position the marker took, in arrival order. It grows by one point
         // per update and is never trimmed.
         WatchMarkers.Add(await youMarker.GetLatLngAsync());
-        // The line is built from the whole list on every update.
+        // The line is built from the whole list on every update, after the previous line is
+        // removed.
+        if (WatchPath is not null)
+        {
+            await WatchPath.RemoveFrom(mapRef);
+        }
         WatchPath = await polyLineFactory.CreateAndAddToMap(WatchMarkers, mapRef, new PolylineOptions()
         {
             Color = "violet",

@@ -9,7 +9,7 @@ using Microsoft.Extensions.Logging;
 
 namespace help.callanex.nl.Shared;
 
-public partial class KaartTrack
+public partial class KaartTrack : IDisposable
 {
     [Inject]
     private IMarkerFactory MarkerFactory { get; init; } = default!;
@@ -48,6 +48,9 @@ public partial class KaartTrack
 
     private Marker markerBedrijf;
 
+    private CancellationTokenSource drawing = new();
+    private EventHandler<LatLng> locationUpdated;
+
     protected override async Task OnInitializedAsync()
     {
         // NEVER INLINE MAPOPTIONS ( js error..)
@@ -68,7 +71,7 @@ public partial class KaartTrack
 
         // Updates may arrive off the renderer's context, so map calls are marshalled through
         // InvokeAsync.
-        locationTracker.OnLocationUpdated += async (_, e) =>
+        locationUpdated = async (_, e) =>
         {
             await InvokeAsync(async () =>
             {
@@ -76,15 +79,19 @@ public partial class KaartTrack
                 await addYourMarker(e);
             });
         };
+        locationTracker.OnLocationUpdated += locationUpdated;
     }
 
     protected override async Task OnParametersSetAsync()
     {
-        // The loop only ends when the timer is disposed, so this method does not return while the
-        // component lives. Each parameter update starts its own one-second loop.
+        // The loop runs until the next parameter update, which stops it and starts its own
+        // one-second loop, or until the component is disposed.
+        drawing.Cancel();
+        drawing = new CancellationTokenSource();
+        var token = drawing.Token;
         using var timer = new PeriodicTimer(TimeSpan.FromSeconds(1));
 
-        while (await timer.WaitForNextTickAsync())
+        while (await timer.WaitForNextTickAsync(token))
         {
             await addMarkerBedrijf();
 
@@ -124,6 +131,12 @@ public partial class KaartTrack
                 });
             }
         }
+    }
+
+    public void Dispose()
+    {
+        drawing.Cancel();
+        locationTracker.OnLocationUpdated -= locationUpdated;
     }
 
     private IconOptions redIcon => new IconOptions
