@@ -1,10 +1,12 @@
 using Bunit;
 using Darnton.Blazor.DeviceInterop.Geolocation;
 using FisSst.BlazorMaps;
+using HashidsNet;
 using help.callanex.nl.Pages;
 using help.callanex.nl.Services.Content;
 using help.callanex.nl.Shared;
 using help.callanex.nl.Shared.Wrappers;
+using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -86,6 +88,10 @@ public class PagesTests(Backend backend) : AppTest(backend)
 
         app.WaitForAssertion(() => Assert.Equal("https://www.youtube.com/embed/tender720NL", app.Find("iframe").GetAttribute("src")));
         Assert.Equal("Sloep 12: de accuschakelaar zit onder de achterbank.", app.Find("p").TextContent);
+
+        // "Terug" leads back to the item's info hub.
+        app.Find("button").Click();
+        Assert.EndsWith("/exemplaar/" + Services.GetRequiredService<IHashids>().Encode(2000), Services.GetRequiredService<NavigationManager>().Uri);
     }
 
     [Fact]
