@@ -123,7 +123,7 @@ public class Kaart : ComponentBase, IDisposable
     /// The anchor (12, 41) on a 25 by 41 icon is the bottom middle, so the pin's tip sits on the
     /// coordinate. The popup anchor (-3, -41) opens the popup above the top of the icon.
     /// </summary>
-    private IconOptions redIcon => new IconOptions
+    private IconOptions orangeIcon => new IconOptions
     {
         IconUrl = "https://raw.githubusercontent.com/pointhi/leaflet-color-markers/master/img/marker-icon-2x-orange.png",
         IconSize = new Point(25, 41),
@@ -148,13 +148,13 @@ public class Kaart : ComponentBase, IDisposable
     /// <summary>
     /// This yields the orange icon, matching the business entry in the legend.
     /// </summary>
-    private async Task<MarkerOptions> GetRedMarkerOptionsAsync()
+    private async Task<MarkerOptions> GetOrangeMarkerOptionsAsync()
     {
         var markerOptions = new MarkerOptions
         {
             Opacity = 1,
             Draggable = false,
-            IconRef = await IconFactory.Create(redIcon)
+            IconRef = await IconFactory.Create(orangeIcon)
         };
         return markerOptions;
     }
@@ -162,7 +162,7 @@ public class Kaart : ComponentBase, IDisposable
     /// <summary>
     /// This yields the violet icon, matching the image beside the visitor entry in the legend.
     /// </summary>
-    private async Task<MarkerOptions> GetBlueMarkerOptionsAsync()
+    private async Task<MarkerOptions> GetPurpleMarkerOptionsAsync()
     {
         var markerOptions = new MarkerOptions
         {
@@ -181,7 +181,7 @@ public class Kaart : ComponentBase, IDisposable
         {
             logger.LogDebug("New marker created!");
 
-            youMarker = await MarkerFactory.CreateAndAddToMap(position, mapRef, await GetBlueMarkerOptionsAsync());
+            youMarker = await MarkerFactory.CreateAndAddToMap(position, mapRef, await GetPurpleMarkerOptionsAsync());
             await youMarker.BindPopup(Loc["jij"]);
         }
         else
@@ -214,12 +214,12 @@ public class Kaart : ComponentBase, IDisposable
         // marker.
         if (markerBedrijf is null && Bedrijf?.Position is not null && (Bedrijf.Position.Lon != 0 || Bedrijf.Position.Lat != 0))
         {
-            var MOBedrijf = await GetRedMarkerOptionsAsync();
-            var positionBedrijf = new LatLng((double)Bedrijf.Position.Lat, (double)Bedrijf.Position.Lon);
+            var markerOptionsBedrijf = await GetOrangeMarkerOptionsAsync();
+            var positionBedrijf = new LatLng(Bedrijf.Position.Lat, Bedrijf.Position.Lon);
 
-            markerBedrijf = await MarkerFactory.CreateAndAddToMap(positionBedrijf, mapRef, MOBedrijf);
+            markerBedrijf = await MarkerFactory.CreateAndAddToMap(positionBedrijf, mapRef, markerOptionsBedrijf);
             await markerBedrijf.BindPopup(Bedrijf.Naam);
-            await markerBedrijf.OpenPopup(new LatLng((double)Bedrijf.Position.Lat, (double)Bedrijf.Position.Lon));
+            await markerBedrijf.OpenPopup(new LatLng(Bedrijf.Position.Lat, Bedrijf.Position.Lon));
         }
     }
 }

@@ -57,7 +57,7 @@ public partial class KaartTrack : IDisposable
         mapOptions = new MapOptions()
         {
             DivId = "mapId",
-            Center = new LatLng(52.722501437175100, 6.0834311167782875),
+            Center = new LatLng(52.7225014371751, 6.0834311167782875),
             Zoom = 13,
             UrlTileLayer = "https://{s}.tile.openstreetmap.org/{z}/{x}/{y}.png",
             SubOptions = new MapSubOptions()
@@ -139,7 +139,7 @@ public partial class KaartTrack : IDisposable
         locationTracker.OnLocationUpdated -= locationUpdated;
     }
 
-    private IconOptions redIcon => new IconOptions
+    private IconOptions orangeIcon => new IconOptions
     {
         IconUrl = "https://raw.githubusercontent.com/pointhi/leaflet-color-markers/master/img/marker-icon-2x-orange.png",
         IconSize = new Point(25, 41),
@@ -161,19 +161,19 @@ public partial class KaartTrack : IDisposable
         PopupAnchor = new Point(-3, -41)
     };
 
-    private async Task<MarkerOptions> GetRedMarkerOptionsAsync()
+    private async Task<MarkerOptions> GetOrangeMarkerOptionsAsync()
     {
         var markerOptions = new MarkerOptions()
         {
             Opacity = 1.0f,
             Draggable = false,
-            IconRef = await IconFactory.Create(redIcon),
+            IconRef = await IconFactory.Create(orangeIcon),
         };
 
         return markerOptions;
     }
 
-    private async Task<MarkerOptions> GetBlueMarkerOptionsAsync()
+    private async Task<MarkerOptions> GetPurpleMarkerOptionsAsync()
     {
         var markerOptions = new MarkerOptions()
         {
@@ -191,7 +191,7 @@ public partial class KaartTrack : IDisposable
             logger.LogDebug("New marker created!");
 
             // You need to take full control of the creation of the Marker so you can keep a reference
-            youMarker = await MarkerFactory.CreateAndAddToMap(position, mapRef, await GetBlueMarkerOptionsAsync());
+            youMarker = await MarkerFactory.CreateAndAddToMap(position, mapRef, await GetPurpleMarkerOptionsAsync());
 
             // Bind the popup after the Marker gets created with our factory
             await youMarker.BindPopup(Loc["jij"]);
@@ -234,7 +234,7 @@ public partial class KaartTrack : IDisposable
                 markerBedrijf = await MarkerFactory.CreateAndAddToMap(
                     new LatLng(Bedrijf.Position.Lat, Bedrijf.Position.Lon)
                     , mapRef
-                    , await GetRedMarkerOptionsAsync()
+                    , await GetOrangeMarkerOptionsAsync()
                 );
 
                 await markerBedrijf.BindPopup(Bedrijf.Naam);
