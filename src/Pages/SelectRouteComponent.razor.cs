@@ -24,11 +24,11 @@ public class SelectRouteComponent : ComponentBase, IDisposable
     [Inject]             private IStringLocalizer<SharedResource> Loc             { get; set; } = null!;
 
     [Parameter]            public Route                                 Value        { get; set; } = null!;
-    [Parameter]            public EventCallback<backend.help.callanex.nl.Shared.Dto.Routes.Route> ValueChanged { get; set; }
+    [Parameter]            public EventCallback<Route>                  ValueChanged { get; set; }
     private                bool                                         isLoading;
     private                LatLng?                                      location;
     private                IEnumerable<ViewModel>                       routes         = Enumerable.Empty<ViewModel>();
-    private                IEnumerable<backend.help.callanex.nl.Shared.Dto.Routes.Route> originalRoutes = Enumerable.Empty<Route>();
+    private                IEnumerable<Route>                           originalRoutes = Enumerable.Empty<Route>();
     private                string                                       errorMessage   = string.Empty;
     private                EventHandler<LatLng>?                        locationUpdated;
 

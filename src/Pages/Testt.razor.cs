@@ -90,7 +90,6 @@ namespace help.callanex.nl.Pages
         {
             var iOptions = new IconOptions();
             // ReSharper disable once UseObjectOrCollectionInitializer
-            // ReSharper disable once UseObjectOrCollectionInitializer
             var markerOpt         = new MarkerOptions();
             markerOpt.Opacity   = 1.0;
             markerOpt.Draggable = false;

@@ -62,10 +62,10 @@ public class HelpVideoService : IHelpVideoService
         return null;
     }
 
-    private void SetParentOnHelpVideo(HelpVideoDto root, HelpVideoDto parent, HelpVideoDto defaulLang)
+    private void SetParentOnHelpVideo(HelpVideoDto root, HelpVideoDto parent, HelpVideoDto defaultLang)
     {
         root.Parent = parent;
-        root.DefaultLangVideo = this.FindHelpVideo(defaulLang, root.Permalink);
+        root.DefaultLangVideo = this.FindHelpVideo(defaultLang, root.Permalink);
 
         foreach (var item in root.RelatedForms)
         {
