@@ -44,7 +44,7 @@ public class PagesTests(Backend backend) : AppTest(backend)
             app.FindAll(".routetable > .row").Skip(1).Select(row => row.Children[0].TextContent)));
         app.FindAll(".routetable > .row")[2].Click();
 
-        Assert.Equal(3, app.FindComponent<KaartTrack>().Instance.Route.id);
+        app.WaitForAssertion(() => Assert.Equal(3, app.FindComponent<KaartTrack>().Instance.Route.id));
 
         // Leaving the page lets go of the position and stops drawing.
         NavigateTo("exemplaar");
@@ -91,7 +91,7 @@ public class PagesTests(Backend backend) : AppTest(backend)
 
         // "Terug" leads back to the item's info hub.
         app.Find("button").Click();
-        Assert.EndsWith("/exemplaar/" + Services.GetRequiredService<IHashids>().Encode(2000), Services.GetRequiredService<NavigationManager>().Uri);
+        app.WaitForAssertion(() => Assert.EndsWith("/exemplaar/" + Services.GetRequiredService<IHashids>().Encode(2000), Services.GetRequiredService<NavigationManager>().Uri));
     }
 
     [Fact]
